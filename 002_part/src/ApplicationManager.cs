@@ -116,7 +116,6 @@ public class ApplicationManager : MonoBehaviour {
 		LevelHARDSelectCanvas.gameObject.SetActive (false);
 		InfoCanvas.gameObject.SetActive(false);
 		settingsCanvas.gameObject.SetActive(false);
-		hard_button.interactable = true;
 		
 		// The panel is played as Unslide without enabling its animator, so this only takes effect
 		// if the animator is already enabled.

@@ -9,6 +9,7 @@ public class rewardScene : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        StartCoroutine(PlayStreamingVideo());
     }
     IEnumerator PlayStreamingVideo()
     {
