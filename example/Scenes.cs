@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -86,17 +86,9 @@ public static class Scenes
         return panel;
     }
 
-    static Transform Find(GameObject g, string path)
+    static Transform Find(GameObject g, string name)
     {
-        Transform t = g.transform;
-        foreach (string name in path.Split('/'))
-            for (int i = 0; i < t.childCount; i++)
-                if (t.GetChild(i).name == name)
-                {
-                    t = t.GetChild(i);
-                    break;
-                }
-        return t;
+        return g.GetComponentsInChildren<Transform>(true).First(t => t.name == name);
     }
 
     static void BuildLoading()
