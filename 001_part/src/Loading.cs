@@ -43,7 +43,8 @@ if(PlayerPrefs.GetString("showAds") == "true")
  return ;
  }
  
- // Unity holds progress at 0.9 once loading has finished, so the bar is shown full from there.
+ // Unity holds progress at 0.9 once loading has finished, so the bar, and the percentage read
+ // from it, are shown full from there.
  if ( sceneLoadingOperation . progress >= 0.9f )
  {
  missionLoadingProgressBar . value = 1.0f ;
@@ -52,7 +53,7 @@ if(PlayerPrefs.GetString("showAds") == "true")
  {
  missionLoadingProgressBar . value = sceneLoadingOperation . progress ;
  }
- Percent.text = (System.Math.Round ( sceneLoadingOperation.progress*100 )).ToString() + "%";
+ Percent.text = (System.Math.Round ( missionLoadingProgressBar.value*100 )).ToString() + "%";
  }
 
 }
