@@ -17,9 +17,9 @@ public class CameraScript : MonoBehaviour {
 	void Update () {
         if (Input.GetKeyDown(KeyCode.C))
         {
-            foreach (GameObject a in cameras)
+            foreach (GameObject cameraObject in cameras)
             {
-                a.GetComponent<Camera>().enabled = false;
+                cameraObject.GetComponent<Camera>().enabled = false;
             }
 
             // Wraps before indexing, so after the last camera the next C press shows camera 0
@@ -37,9 +37,9 @@ public class CameraScript : MonoBehaviour {
         // Number keys 1 to 5 index cameras 0 to 4 directly and throw if the list is shorter.
         if (Input.GetKeyDown(KeyCode.Alpha1))
         {
-            foreach (GameObject c in cameras)
+            foreach (GameObject cameraObject in cameras)
             {
-                c.GetComponent<Camera>().enabled = false;
+                cameraObject.GetComponent<Camera>().enabled = false;
             }
 
             cameras[0].GetComponent<Camera>().enabled = true;
@@ -47,9 +47,9 @@ public class CameraScript : MonoBehaviour {
 
         if (Input.GetKeyDown(KeyCode.Alpha2))
         {
-            foreach (GameObject g in cameras)
+            foreach (GameObject cameraObject in cameras)
             {
-                g.GetComponent<Camera>().enabled = false;
+                cameraObject.GetComponent<Camera>().enabled = false;
             }
 
             cameras[1].GetComponent<Camera>().enabled = true;
@@ -57,9 +57,9 @@ public class CameraScript : MonoBehaviour {
 
         if (Input.GetKeyDown(KeyCode.Alpha3))
         {
-            foreach (GameObject k in cameras)
+            foreach (GameObject cameraObject in cameras)
             {
-                k.GetComponent<Camera>().enabled = false;
+                cameraObject.GetComponent<Camera>().enabled = false;
             }
 
             cameras[2].GetComponent<Camera>().enabled = true;
@@ -67,9 +67,9 @@ public class CameraScript : MonoBehaviour {
 
         if (Input.GetKeyDown(KeyCode.Alpha4))
         {
-            foreach (GameObject m in cameras)
+            foreach (GameObject cameraObject in cameras)
             {
-                m.GetComponent<Camera>().enabled = false;
+                cameraObject.GetComponent<Camera>().enabled = false;
             }
 
             cameras[3].GetComponent<Camera>().enabled = true;
@@ -77,9 +77,9 @@ public class CameraScript : MonoBehaviour {
 
         if (Input.GetKeyDown(KeyCode.Alpha5))
         {
-            foreach (GameObject r in cameras)
+            foreach (GameObject cameraObject in cameras)
             {
-                r.GetComponent<Camera>().enabled = false;
+                cameraObject.GetComponent<Camera>().enabled = false;
             }
 
             cameras[4].GetComponent<Camera>().enabled = true;

@@ -45,8 +45,8 @@ public class PowersShop : MonoBehaviour
 		// an explicit refresh.
 		if(txt != null)
 		{
-			int text = GetGems();		
-			txt.text = text.ToString();			
+			int gems = GetGems();		
+			txt.text = gems.ToString();			
 		}
 		
 	}
@@ -61,9 +61,9 @@ public class PowersShop : MonoBehaviour
 		
 		if(PlayerPrefs.HasKey("Gems"))
 		{
-			int text = PlayerPrefs.GetInt("Gems");
-			txt.text = text.ToString();
-			return text;
+			int gems = PlayerPrefs.GetInt("Gems");
+			txt.text = gems.ToString();
+			return gems;
 		}
 		else
 		{
@@ -171,13 +171,13 @@ public class PowersShop : MonoBehaviour
 	{		
 		int numberofItems = 0;
 
-		foreach(ShopItemClass lizer in shopItems)
+		foreach(ShopItemClass item in shopItems)
 		{
 			// Get purchase button states
-			if(PlayerPrefs.HasKey("PowerUp" + lizer.ItemID.ToString()) && PlayerPrefs.GetInt("PowerUp" + lizer.ItemID.ToString()) == 1)
+			if(PlayerPrefs.HasKey("PowerUp" + item.ItemID.ToString()) && PlayerPrefs.GetInt("PowerUp" + item.ItemID.ToString()) == 1)
 			{
 				// Only a stored value of exactly 1 counts as owned; such items get no button.
-				lizer.Bought = true;
+				item.Bought = true;
 			}
 
 			numberofItems++;

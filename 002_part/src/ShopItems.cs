@@ -51,9 +51,9 @@ public class ShopItems : MonoBehaviour
         if (PlayerPrefs.HasKey("Gems"))
         {
             // Reads the stored balance once, then uses it for both the label and the return value.
-            int uceni = PlayerPrefs.GetInt("Gems");
-            gemsText.text = uceni.ToString();
-            return uceni;
+            int gems = PlayerPrefs.GetInt("Gems");
+            gemsText.text = gems.ToString();
+            return gems;
         }
         else
         {
