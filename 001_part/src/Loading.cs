@@ -15,7 +15,7 @@ public static bool showAd;
  {
 
  yield return new WaitForSeconds(0.4f);
- Screen . sleepTimeout = - 1 ;
+ Screen . sleepTimeout = SleepTimeout . NeverSleep ;
  
  sceneLoadingOperation = Application . LoadLevelAsync ( SceneName ) ;
  if(!PlayerPrefs.HasKey("showAds")){

@@ -364,8 +364,7 @@ public static class SaveGameManager
 
         // Without prettyPrint, ToJson returns the whole save on a single line with no added
         // whitespace.
-        string jSon = JsonUtility.ToJson(holder);
-		return jSon;
+        return JsonUtility.ToJson(holder);
     }
 
     /// <summary>

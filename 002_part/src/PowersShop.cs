@@ -145,7 +145,7 @@ public class PowersShop : MonoBehaviour
 		{
 			// Button names are item IDs, set in CreateButton, so this key matches the one
 			// GenerateItems checks.
-			if(PlayerPrefs.HasKey("PowerUp" + newButton.name.ToString()) && PlayerPrefs.GetInt("PowerUp" + newButton.name.ToString()) == 1)
+			if(PlayerPrefs.HasKey("PowerUp" + newButton.name) && PlayerPrefs.GetInt("PowerUp" + newButton.name) == 1)
 			{
 				newButton.gameObject.SetActive(false);
 			}

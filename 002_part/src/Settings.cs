@@ -31,7 +31,7 @@ public class Settings : MonoBehaviour
         // label shows it as a rounded percentage; for example, 0.456 shows as 46.
         PlayerPrefs.SetFloat("volume", volumeSliderObj.GetComponentInChildren<Slider>().value);
         AudioListener.volume = PlayerPrefs.GetFloat("volume");
-        (volumeText.GetComponent(typeof(Text)) as Text).text = System.Math.Round(AudioListener.volume * 100).ToString();
+        volumeText.GetComponent<Text>().text = System.Math.Round(AudioListener.volume * 100).ToString();
     }
     public void applySettings()
     {
@@ -40,7 +40,7 @@ public class Settings : MonoBehaviour
 
     public void OnVolumeChanged(float p_soundValue)
     {
-        Text txtChangedVolume =  (volumeText.GetComponent(typeof(Text)) as Text);
+        Text txtChangedVolume =  volumeText.GetComponent<Text>();
         // Shows the raw percentage without rounding, so 0.456 shows as 45.6 until the next Update
         // rounds it.
         txtChangedVolume.text = (p_soundValue * 100).ToString();

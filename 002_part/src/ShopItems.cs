@@ -148,7 +148,7 @@ public class ShopItems : MonoBehaviour
                     {
                         if (PlayerPrefs.HasKey("Tower" + (b.name) + "_Level"))
                         {
-                            b.GetComponent<Button>().GetComponentsInChildren<Slider>()[0].value = (float)PlayerPrefs.GetInt("Tower" + (b.name) + "_Level");
+                            b.GetComponent<Button>().GetComponentsInChildren<Slider>()[0].value = PlayerPrefs.GetInt("Tower" + (b.name) + "_Level");
                         }
                         else
                         {
@@ -234,7 +234,7 @@ public class ShopItems : MonoBehaviour
         t.GetComponent<Button>().GetComponentsInChildren<Text>()[2].text = info;
         if (PlayerPrefs.HasKey("Tower" + (ID.ToString() + "_Level")))
         {
-            t.GetComponent<Button>().GetComponentsInChildren<Slider>()[0].value = (float)PlayerPrefs.GetInt("Tower" + (ID.ToString() + "_Level"));
+            t.GetComponent<Button>().GetComponentsInChildren<Slider>()[0].value = PlayerPrefs.GetInt("Tower" + (ID.ToString() + "_Level"));
         }
         else
         {

@@ -95,7 +95,7 @@ public class TOWERLIST : MonoBehaviour
 		                         string cost3, string lvl1, string lvl2, string lvl3, 
 		                         string dmg1, string dmg2, string dmg3)
 	{
-		GameObject item = (GameObject)Instantiate(ItemDesign.gameObject);
+		GameObject item = Instantiate(ItemDesign.gameObject);
 		// The parent is set before scale is reset, because reparenting keeps the world transform
 		// and can leave a scale other than 1.
 		item.transform.parent = panel;

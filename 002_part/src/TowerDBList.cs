@@ -80,7 +80,7 @@ public class TowerDBList : MonoBehaviour
 	public void CreateButton(Transform panel, Vector3 position, Vector2 size, string Name, string number, 
 		                         Sprite sprite, string info, string cost, string info2, string info3, string info4)
 	{
-		GameObject item = (GameObject)Instantiate(ItemDesign.gameObject);
+		GameObject item = Instantiate(ItemDesign.gameObject);
 		// Assigning transform.parent keeps the clone's world position, so the position and scale
 		// are set again just below.
 		item.transform.parent = panel;

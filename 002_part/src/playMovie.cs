@@ -7,7 +7,7 @@ public class playMovie : MonoBehaviour {
     void Start()
     {
         // Keep the screen awake while the intro runs
-        Screen.sleepTimeout = (int)(SleepTimeout.NeverSleep);
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         StartCoroutine(PlayStreamingVideo());
     }
